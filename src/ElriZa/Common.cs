@@ -1,0 +1,155 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Management;
+using System.Net;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Xml;
+
+namespace ElriZa
+{
+    internal class Common
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private static Settings ae;
+
+        public static Settings settings
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Common.ae;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                Common.ae = value;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool checkUrlVisit(string url)
+        {
+            try
+            {
+                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
+                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                if (httpWebResponse.StatusCode == HttpStatusCode.OK)
+                {
+                    return true;
+                }
+            }
+            catch (WebException)
+            {
+                return false;
+            }
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetUUID()
+        {
+            string text = "";
+            using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("select * from Win32_ComputerSystemProduct"))
+            {
+
+                foreach (ManagementBaseObject managementBaseObject in managementObjectSearcher.Get())
+                {
+
+                    text = managementBaseObject["UUID"].ToString();
+                }
+            }
+            return text;
+        }
+
+        /// <summary>
+        /// 网络 Get方法
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string Http_Get(string Url, string postDataStr)
+        {
+            string text = "";
+            if (Url != "" && postDataStr != "")
+            {
+                string url = Url + postDataStr;
+                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
+                httpWebRequest.Method = "GET";
+                httpWebRequest.ContentType = "application/x-www-form-urlencoded";
+                httpWebRequest.UserAgent = null;
+                httpWebRequest.Timeout = 10000;
+                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                Stream responseStream = httpWebResponse.GetResponseStream();
+                StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding("utf-8"));
+                text = streamReader.ReadToEnd();
+                streamReader.Close();
+                responseStream.Close();
+            }
+            return text;
+        }
+
+        /// <summary>
+        /// 配置文件操作
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Settings LoadSetting(string xmlfile)
+        {
+            Settings settings = new Settings();
+            if (File.Exists(xmlfile))
+            {
+                XmlDocument xmlDocument = new XmlDocument();
+                xmlDocument.XmlResolver = null;
+                xmlDocument.Load(xmlfile);
+                XmlNode xmlNode = xmlDocument.SelectSingleNode("configuration/userSettings");
+                if (xmlNode != null)
+                {
+                    string nodeValue = Common.getNodeValue(xmlNode, "ElriZa.Settings/Phone/value");
+                    string nodeValue2 = Common.getNodeValue(xmlNode, "ElriZa.Settings/Password/value");
+                    settings.Phone = nodeValue;
+                    settings.Password = nodeValue2;
+                }
+            }
+            return settings;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string getNodeValue(XmlNode genernal_node, string xpath)
+        {
+            string text = "";
+            XmlNode xmlNode = genernal_node.SelectSingleNode("descendant::" + xpath);
+            if (xmlNode != null)
+            {
+                text = xmlNode.InnerText;
+            }
+            return text;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string createTMX(List<string> sourcelist, List<string> targetlist, string sourcelangcode, string targetlangcode)
+        {
+            string text = "";
+            StringBuilder stringBuilder = new StringBuilder();
+            string text2 = "<?xml version=\"1.0\" encoding=\"utf-16\"?><tmx version=\"1.4\"><header creationtool=\"JalridorBatch\" creationtoolversion=\"1.0\" o-tmf=\"PlainText\" segtype=\"sentence\" adminlang=\"" + sourcelangcode + "\" srclang=\"" + sourcelangcode + "\" datatype=\"plaintext\"></header><body>";
+            string text3 = "</body></tmx>";
+            string text4 = "";
+            for (int i = 0; i < sourcelist.Count; i++)
+            {
+                stringBuilder.Append("<tu tuid=\"1\" creationdate=\"20200117T092420Z\">");
+                stringBuilder.Append("<tuv xml:lang=\"" + sourcelangcode + "\">");
+                stringBuilder.Append("<seg>" + sourcelist[i] + "</seg>");
+                stringBuilder.Append("</tuv>");
+                stringBuilder.Append("<tuv xml:lang=\"" + targetlangcode + "\">");
+                stringBuilder.Append("<seg>" + targetlist[i] + "</seg>");
+                stringBuilder.Append("</tuv>");
+                stringBuilder.Append("</tu>");
+            }
+            text4 = stringBuilder.ToString();
+            if (text4 != "")
+            {
+                text = text2 + text4 + text3;
+            }
+            return text;
+        }
+    }
+}
