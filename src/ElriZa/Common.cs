@@ -4,6 +4,7 @@ using System.IO;
 using System.Management;
 using System.Net;
 using System.Runtime.CompilerServices;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -35,14 +36,17 @@ namespace ElriZa
             try
             {
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
-                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                if (httpWebResponse.StatusCode == HttpStatusCode.OK)
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
                 {
-                    return true;
+                    if (httpWebResponse.StatusCode == HttpStatusCode.OK)
+                    {
+                        return true;
+                    }
                 }
             }
-            catch (WebException)
+            catch (WebException ex)
             {
+                ex.Response?.Close();
                 return false;
             }
             return false;
@@ -137,10 +141,10 @@ namespace ElriZa
             {
                 stringBuilder.Append("<tu tuid=\"1\" creationdate=\"20200117T092420Z\">");
                 stringBuilder.Append("<tuv xml:lang=\"" + sourcelangcode + "\">");
-                stringBuilder.Append("<seg>" + sourcelist[i] + "</seg>");
+                stringBuilder.Append("<seg>" + SecurityElement.Escape(sourcelist[i]) + "</seg>");
                 stringBuilder.Append("</tuv>");
                 stringBuilder.Append("<tuv xml:lang=\"" + targetlangcode + "\">");
-                stringBuilder.Append("<seg>" + targetlist[i] + "</seg>");
+                stringBuilder.Append("<seg>" + SecurityElement.Escape(targetlist[i]) + "</seg>");
                 stringBuilder.Append("</tuv>");
                 stringBuilder.Append("</tu>");
             }

@@ -78,8 +78,11 @@ namespace ElriZa.Tests
             string url = FreeUrl();
             using (HttpListener httpListener = Serve(url))
             {
-                Assert.True(Common.checkUrlVisit(url + "ok"));
-                Assert.False(Common.checkUrlVisit(url + "missing"));
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.True(Common.checkUrlVisit(url + "ok"));
+                    Assert.False(Common.checkUrlVisit(url + "missing"));
+                }
             }
             Assert.False(Common.checkUrlVisit(FreeUrl()));
         }
@@ -105,7 +108,7 @@ namespace ElriZa.Tests
         [Fact]
         public void CreateTMXPairsEachSourceWithItsTarget()
         {
-            string tmx = Common.createTMX(new List<string> { "Hello", "Bye" }, new List<string> { "Hallo", "Tschüss" }, "en-US", "de-DE");
+            string tmx = Common.createTMX(new List<string> { "Hello", "Fish & Chips" }, new List<string> { "Hallo", "Fisch <mit> Pommes" }, "en-US", "de-DE");
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.LoadXml(tmx);
             Assert.Equal("1.4", xmlDocument.SelectSingleNode("/tmx/@version").Value);
@@ -114,9 +117,9 @@ namespace ElriZa.Tests
             XmlElement source = (XmlElement)units[1].FirstChild;
             XmlElement target = (XmlElement)units[1].LastChild;
             Assert.Equal("en-US", source.GetAttribute("xml:lang"));
-            Assert.Equal("Bye", source.InnerText);
+            Assert.Equal("Fish & Chips", source.InnerText);
             Assert.Equal("de-DE", target.GetAttribute("xml:lang"));
-            Assert.Equal("Tschüss", target.InnerText);
+            Assert.Equal("Fisch <mit> Pommes", target.InnerText);
             Assert.Equal("", Common.createTMX(new List<string>(), new List<string>(), "en-US", "de-DE"));
         }
     }
