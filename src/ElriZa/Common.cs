@@ -13,20 +13,20 @@ namespace ElriZa
     internal class Common
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private static Settings ae;
+        private static Settings _settings;
 
         public static Settings settings
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return Common.ae;
+                return Common._settings;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                Common.ae = value;
+                Common._settings = value;
             }
         }
 
@@ -55,17 +55,17 @@ namespace ElriZa
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetUUID()
         {
-            string text = "";
+            string uuid = "";
             using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("select * from Win32_ComputerSystemProduct"))
             {
 
                 foreach (ManagementBaseObject managementBaseObject in managementObjectSearcher.Get())
                 {
 
-                    text = managementBaseObject["UUID"].ToString();
+                    uuid = managementBaseObject["UUID"].ToString();
                 }
             }
-            return text;
+            return uuid;
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace ElriZa
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Http_Get(string Url, string postDataStr)
         {
-            string text = "";
+            string body = "";
             if (Url != "" && postDataStr != "")
             {
                 string url = Url + postDataStr;
@@ -86,11 +86,11 @@ namespace ElriZa
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 Stream responseStream = httpWebResponse.GetResponseStream();
                 StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding("utf-8"));
-                text = streamReader.ReadToEnd();
+                body = streamReader.ReadToEnd();
                 streamReader.Close();
                 responseStream.Close();
             }
-            return text;
+            return body;
         }
 
         /// <summary>
@@ -108,35 +108,35 @@ namespace ElriZa
                 XmlNode xmlNode = xmlDocument.SelectSingleNode("configuration/userSettings");
                 if (xmlNode != null)
                 {
-                    string nodeValue = Common.getNodeValue(xmlNode, "ElriZa.Settings/Phone/value");
-                    string nodeValue2 = Common.getNodeValue(xmlNode, "ElriZa.Settings/Password/value");
-                    settings.Phone = nodeValue;
-                    settings.Password = nodeValue2;
+                    string phone = Common.getNodeValue(xmlNode, "ElriZa.Settings/Phone/value");
+                    string password = Common.getNodeValue(xmlNode, "ElriZa.Settings/Password/value");
+                    settings.Phone = phone;
+                    settings.Password = password;
                 }
             }
             return settings;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string getNodeValue(XmlNode genernal_node, string xpath)
+        public static string getNodeValue(XmlNode general_node, string xpath)
         {
-            string text = "";
-            XmlNode xmlNode = genernal_node.SelectSingleNode("descendant::" + xpath);
+            string value = "";
+            XmlNode xmlNode = general_node.SelectSingleNode("descendant::" + xpath);
             if (xmlNode != null)
             {
-                text = xmlNode.InnerText;
+                value = xmlNode.InnerText;
             }
-            return text;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string createTMX(List<string> sourcelist, List<string> targetlist, string sourcelangcode, string targetlangcode)
         {
-            string text = "";
+            string tmx = "";
             StringBuilder stringBuilder = new StringBuilder();
-            string text2 = "<?xml version=\"1.0\" encoding=\"utf-16\"?><tmx version=\"1.4\"><header creationtool=\"JalridorBatch\" creationtoolversion=\"1.0\" o-tmf=\"PlainText\" segtype=\"sentence\" adminlang=\"" + sourcelangcode + "\" srclang=\"" + sourcelangcode + "\" datatype=\"plaintext\"></header><body>";
-            string text3 = "</body></tmx>";
-            string text4 = "";
+            string header = "<?xml version=\"1.0\" encoding=\"utf-16\"?><tmx version=\"1.4\"><header creationtool=\"JalridorBatch\" creationtoolversion=\"1.0\" o-tmf=\"PlainText\" segtype=\"sentence\" adminlang=\"" + sourcelangcode + "\" srclang=\"" + sourcelangcode + "\" datatype=\"plaintext\"></header><body>";
+            string footer = "</body></tmx>";
+            string body = "";
             for (int i = 0; i < sourcelist.Count; i++)
             {
                 stringBuilder.Append("<tu tuid=\"1\" creationdate=\"20200117T092420Z\">");
@@ -148,12 +148,12 @@ namespace ElriZa
                 stringBuilder.Append("</tuv>");
                 stringBuilder.Append("</tu>");
             }
-            text4 = stringBuilder.ToString();
-            if (text4 != "")
+            body = stringBuilder.ToString();
+            if (body != "")
             {
-                text = text2 + text4 + text3;
+                tmx = header + body + footer;
             }
-            return text;
+            return tmx;
         }
     }
 }

@@ -7,22 +7,22 @@ namespace ElriZa
     public class Settings
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private string af;
+        private string _phone;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private string ag;
+        private string _password;
 
         public string Phone
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return af;
+                return _phone;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                af = value;
+                _phone = value;
             }
         }
 
@@ -31,12 +31,12 @@ namespace ElriZa
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return ag;
+                return _password;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                ag = value;
+                _password = value;
             }
         }
     }
