@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Management;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Security;
 using System.Text;
 using System.Xml;
@@ -17,20 +16,17 @@ namespace ElriZa
 
         public static Settings settings
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return Common._settings;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 Common._settings = value;
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool checkUrlVisit(string url)
         {
             try
@@ -52,7 +48,6 @@ namespace ElriZa
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetUUID()
         {
             string uuid = "";
@@ -71,7 +66,6 @@ namespace ElriZa
         /// <summary>
         /// 网络 Get方法
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Http_Get(string Url, string postDataStr)
         {
             string body = "";
@@ -96,7 +90,6 @@ namespace ElriZa
         /// <summary>
         /// 配置文件操作
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Settings LoadSetting(string xmlfile)
         {
             Settings settings = new Settings();
@@ -117,7 +110,6 @@ namespace ElriZa
             return settings;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string getNodeValue(XmlNode general_node, string xpath)
         {
             string value = "";
@@ -129,7 +121,6 @@ namespace ElriZa
             return value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string createTMX(List<string> sourcelist, List<string> targetlist, string sourcelangcode, string targetlangcode)
         {
             string tmx = "";

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 
 
 namespace ElriZa
@@ -14,12 +13,10 @@ namespace ElriZa
 
         public string Phone
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _phone;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _phone = value;
@@ -28,12 +25,10 @@ namespace ElriZa
 
         public string Password
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _password;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _password = value;
